@@ -1,0 +1,9 @@
+/// <summary>
+/// Kinds of asset.
+/// </summary>
+public enum AssetTypes
+{
+    None,
+    Player,
+    Balloon
+}

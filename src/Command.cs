@@ -1,0 +1,60 @@
+using UnityEngine;
+/// <summary>
+/// Base for commands; FinishEvent is a single multicast callback invoked once per Finish.
+/// </summary>
+public abstract class Command : NormalNotifier
+{
+    public StandardDelegate FinishEvent;
+
+    public abstract void Excute();
+    public virtual void Finish()
+    {
+        if (FinishEvent != null)
+        {
+            FinishEvent();
+        }
+    }
+
+    public delegate void StandardDelegate();
+}
+
+
+public class SingleCommand : Command
+{
+    protected bool m_isUsing = false;
+
+    /// <summary>
+    /// Every construction registers the instance in the shared pool, so each new command grows the
+    /// cache for that type.
+    /// </summary>
+    protected SingleCommand(CommandPool.ComandType comandType)
+    {
+        CommandPool.Instance.PushCommand(comandType, this);
+    }
+
+    public bool IsUsing
+    {
+        get
+        {
+            return m_isUsing;
+        }
+    }
+    public override void Excute()
+    {
+        m_isUsing = true;
+    }
+    /// <summary>
+    /// Declared virtual, not override, so this hides Command.Finish; a call through a Command
+    /// reference skips the m_isUsing reset.
+    /// </summary>
+    public virtual void Finish()
+    {
+        m_isUsing = false;
+        base.Finish();
+    }
+
+    public override void BindEvents()
+    {
+ 
+    }
+}
