@@ -1,4 +1,3 @@
-using Assets.Scripts.Services.LoginService;
 
 public class CommandAutoRegist : SingleCommand
 {

@@ -18,6 +18,7 @@ public class UnityInvokeRunScript : Fragment
     {
         HttpResponeInvoker.Instance.DO();
         HttpRequestInvoker.Instance.DO();
+        NetworkCommon.ResponseHandleInvoker.Instance.DO();
     }
 }
 /// <summary>

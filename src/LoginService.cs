@@ -126,7 +126,7 @@ public class LoginService : HttpService
 
     private void LoginRespone(string ItemID, Hashtable responeHashtable, RET_TYPE theType)
     {
-        if (theType == RET_TYPE.SUCCESS)
+        if (theType == RET_TYPE.SUCESS)
         {
             Hashtable myHashtable = JsonConvertor<Hashtable>.Json2Object(JsonConvertor<object>.Object2Json(responeHashtable["data"]));
             HttpService.Uid = myHashtable["uid"].ToString();
@@ -149,7 +149,7 @@ public class LoginService : HttpService
     }
     private void AutoRegistRespone(string ItemID, Hashtable responeHashtable, RET_TYPE theType)
     {
-        if (theType == RET_TYPE.SUCCESS)
+        if (theType == RET_TYPE.SUCESS)
         {
             Hashtable myHashtable = JsonConvertor<Hashtable>.Json2Object(JsonConvertor<object>.Object2Json(responeHashtable["data"]));
             ModelManager.Instance.PlayerID = myHashtable["user"].ToString();
@@ -162,14 +162,14 @@ public class LoginService : HttpService
 
     private void GameStartRespone(string ItemID, Hashtable responeHashtable, RET_TYPE theType)
     {
-        if (theType == RET_TYPE.SUCCESS)
+        if (theType == RET_TYPE.SUCESS)
         {
             CommandGameStartRespone.GetInstance(ItemID).Excute();
         }
     }
     private void ShopRespone(string ItemID, Hashtable responeHashtable, RET_TYPE theType)
     {
-        if (theType == RET_TYPE.SUCCESS)
+        if (theType == RET_TYPE.SUCESS)
         {
             JsonReader reader = new JsonReader(JsonConvertor<object>.Object2Json(responeHashtable["data"]));
             List<Hashtable> theResult = JsonMapper.ToObject <List<Hashtable>>(reader);
@@ -179,7 +179,7 @@ public class LoginService : HttpService
     }
     private void RankRespone(string ItemID, Hashtable responeHashtable, RET_TYPE theType)
     {
-        if (theType == RET_TYPE.SUCCESS)
+        if (theType == RET_TYPE.SUCESS)
         {
             Hashtable result;
             if (responeHashtable.ContainsKey("data"))
@@ -203,14 +203,14 @@ public class LoginService : HttpService
     }
     private void GameOverRespone(string ItemID, Hashtable responeHashtable, RET_TYPE theType)
     {
-        if (theType == RET_TYPE.SUCCESS)
+        if (theType == RET_TYPE.SUCESS)
         {
             CommandGameOverRespone.GetInstance(responeHashtable).Excute();
         }
     }
     private void DataRecoveryRespone(string ItemID, Hashtable responeHashtable, RET_TYPE theType)
     {
-        if (theType == RET_TYPE.SUCCESS)
+        if (theType == RET_TYPE.SUCESS)
         {
             Hashtable result;
             if (responeHashtable.ContainsKey("data"))
@@ -230,7 +230,7 @@ public class LoginService : HttpService
     }
     private void DaylyGiftRespone(string ItemID, Hashtable responeHashtable, RET_TYPE theType)
     {
-        if (theType == RET_TYPE.SUCCESS)
+        if (theType == RET_TYPE.SUCESS)
         {
             List<Hashtable> result;
             if (responeHashtable.ContainsKey("data"))
@@ -252,7 +252,7 @@ public class LoginService : HttpService
     }
     private void LoginRewardRespone(string ItemID, Hashtable responeHashtable, RET_TYPE theType)
     {
-        if (theType == RET_TYPE.SUCCESS)
+        if (theType == RET_TYPE.SUCESS)
         {
             Hashtable result;
             if (responeHashtable.ContainsKey("data"))
@@ -275,7 +275,7 @@ public class LoginService : HttpService
 
     private void HeartBeatRespone(string ItemID, Hashtable responeHashtable, RET_TYPE theType)
     {
-        if (theType == RET_TYPE.SUCCESS)
+        if (theType == RET_TYPE.SUCESS)
         {
             Hashtable result;
             if (responeHashtable.ContainsKey("data"))

@@ -2,11 +2,6 @@ using System;
 using System.Collections.Generic;
 using UnityEngine;
 /// <summary>
-/// Handlers receive the raw params array; argument order and types are agreed per event key.
-/// </summary>
-public delegate void InvokeEvent(params object[] invokeParams);
-
-/// <summary>
 /// Unity base whose handlers register on Start; registrations persist in the static map after
 /// destruction unless deleted.
 /// </summary>

@@ -30,7 +30,7 @@ public class RequestExceptionCommand : SingleCommand
     {
         switch (type)
         {
-            case RET_TYPE.RET_OK:
+            case RET_TYPE.SUCESS:
                 break;
             case RET_TYPE.ERROR_GAME_LIFE_HAD_SEND:
             case RET_TYPE.ERROR_GAME_BUY_LIFE_IS_FULL:

@@ -31,11 +31,11 @@ public class TestService : Service
     /// <returns></returns>
     private CommandCallbackType GameResponseHandle(byte[] dataBuffer, BaseSocket socket)
     {
-        Package package = new Package(dataBuffer);
-        PackageHead head = package.Head;
+        BinPackage package = BinPackageHelper.ParseReceiveData(dataBuffer);
+        BinaryHead head = package.Head;
       
-        int theType = head.GetCommandType();
-        Debug.Log("GetCommandType:" + package.Head.GetCommandType());
+        int theType = head.GetCommand();
+        Debug.Log("GetCommandType:" + package.Head.GetCommand());
 
 
         return CommandCallbackType.Continue;
