@@ -32,12 +32,37 @@ public static class Commands
             case "wait":
                 runSeconds(float.Parse(words[1], System.Globalization.CultureInfo.InvariantCulture));
                 return true;
+            case "await":
+                Await(words[1], runSeconds);
+                return true;
         }
         int dot = line.LastIndexOf('.');
         if (dot > 0) Tap(line.Substring(0, dot), line.Substring(dot + 1));
         else Console.WriteLine("Unknown command: " + line);
         return true;
     }
+
+    /// <summary>Runs frames until the screen or the console shows the text (30 s at most).</summary>
+    static void Await(string text, Action<float> runSeconds)
+    {
+        int start;
+        lock (Output) start = Output.Length;
+        System.Diagnostics.Stopwatch clock = System.Diagnostics.Stopwatch.StartNew();
+        while (!Look().Contains(text))
+        {
+            lock (Output)
+                if (Output.ToString(start, Output.Length - start).Contains(text)) return;
+            if (clock.Elapsed.TotalSeconds > 30)
+            {
+                Console.WriteLine("Timed out waiting for " + text);
+                return;
+            }
+            runSeconds(1f / 30f);
+        }
+    }
+
+    /// <summary>What the console has shown, for await.</summary>
+    public static StringBuilder Output = new StringBuilder();
 
     /// <summary>Calls a public method of a script on the active object of that name, as an NGUI button would.</summary>
     static void Tap(string objectName, string method)
@@ -111,6 +136,36 @@ public static class Commands
             if (parts.Count > 0) screen.AppendLine(indent + child.name + ": " + string.Join(" ", parts));
             else if (child.childCount > 0) screen.AppendLine(indent + child.name + ":");
             Describe(child, indent + "  ", screen);
+        }
+    }
+
+    /// <summary>Keeps what is written to the console for await.</summary>
+    public class Recorder : System.IO.TextWriter
+    {
+        System.IO.TextWriter m_out;
+
+        public Recorder(System.IO.TextWriter output)
+        {
+            m_out = output;
+        }
+
+        public override Encoding Encoding { get { return m_out.Encoding; } }
+
+        public override void Write(char value)
+        {
+            lock (Output) Output.Append(value);
+            m_out.Write(value);
+        }
+
+        public override void Write(string value)
+        {
+            lock (Output) Output.Append(value);
+            m_out.Write(value);
+        }
+
+        public override void WriteLine(string value)
+        {
+            Write(value + Environment.NewLine);
         }
     }
 }

@@ -25,6 +25,7 @@ public static class Program
         // The game keeps its server address; its requests go to the server stand-in on this machine.
         WebRequest.DefaultWebProxy = new WebProxy("http://127.0.0.1:" + port);
         Encoding.RegisterProvider(CodePagesEncodingProvider.Instance);
+        Console.SetOut(TextWriter.Synchronized(new Commands.Recorder(Console.Out)));
 
         Scenes.Register(Path.Combine(AppContext.BaseDirectory, "Data"));
         Application.LoadLevel("Loading");

@@ -125,7 +125,7 @@ namespace GameServerStub
                 }
                 catch (Exception e)
                 {
-                    Console.WriteLine("GameServer: " + e.Message);
+                    Console.WriteLine("GameServer: error " + e.Message);
                 }
             }
         }
@@ -290,7 +290,7 @@ namespace GameServerStub
             if (!int.TryParse(Arg(args, "BalloonCount"), out score) || (param = ReadParam(args)) == null)
                 return Answer(ERROR_USER_PARAMS_ERROR, null);
             foreach (string key in StockKeys)
-                foreach (string name in ((IDictionary<string, JsonData>)param).Keys)
+                foreach (string name in ((System.Collections.IDictionary)param).Keys)
                     if (string.Equals(name, key, StringComparison.OrdinalIgnoreCase)) account.Stock[key] = (int)param[name];
             bool isNew = score > account.RecordHighest;
             account.RecordHighest = Math.Max(score, account.RecordHighest);
