@@ -32,6 +32,9 @@ public static class Commands
             case "wait":
                 runSeconds(float.Parse(words[1], System.Globalization.CultureInfo.InvariantCulture));
                 return true;
+            case "echo":
+                Console.WriteLine(words.Length > 1 ? words[1] : string.Empty);
+                return true;
             case "await":
                 Await(words[1], runSeconds);
                 return true;
@@ -105,12 +108,11 @@ public static class Commands
             }
         }
         List<string> world = new List<string>();
-        foreach (GameObject go in Host.SceneObjects)
+        GameObject play = GameObject.Find("SingleGameManager");
+        if (play != null && play.GetComponent<SingleGameManagerScript>().UsingBalloon != null)
         {
-            if (!go.activeInHierarchy || go.transform.root.name == "UIManager") continue;
-            BalloonView balloon = go.GetComponent<BalloonView>();
-            if (balloon != null && balloon.enabled)
-                world.Add(string.Format("balloon {0}{1} at y {2:F1}", balloon.Type, balloon.ItemType == ItemTypes.None ? "" : " with " + balloon.ItemType, go.transform.position.y));
+            foreach (BalloonView balloon in play.GetComponent<SingleGameManagerScript>().UsingBalloon)
+                world.Add(string.Format("balloon {0}{1} at y {2:F1}", balloon.Type, balloon.ItemType == ItemTypes.None ? "" : " with " + balloon.ItemType, balloon.transform.position.y));
         }
         if (world.Count > 0) screen.AppendLine("== play: " + string.Join(", ", world));
         return screen.ToString();

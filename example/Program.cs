@@ -64,7 +64,7 @@ public static class Program
     {
         Host.RunFrame(FrameTime);
         frames++;
-        double due = frames * (s_fast ? 5.0 : FrameTime * 1000.0);
+        double due = frames * (s_fast ? 2.0 : FrameTime * 1000.0);
         int wait = (int)(due - clock.Elapsed.TotalMilliseconds);
         if (wait > 0) Thread.Sleep(wait);
     }

@@ -62,7 +62,7 @@ public class CommandGameOver : SingleCommand
             data.Add("NowRank", 0);
             data.Add("tow_check", 0);
             data.Add("three_check", 0);
-            ret.Add("data", LitJson.JsonMapper.ToJson(data));
+            ret.Add("data", data);
             CommandGameOverRespone.GetInstance(ret).Excute();
         }
         base.Excute();

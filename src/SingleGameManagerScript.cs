@@ -77,18 +77,24 @@ public class SingleGameManagerScript : MonoManager
                 if (!Waitting)
                 {
                     // The level passes when the running score has reached PassBalloonNum; with an
-                    // empty level list nothing is raised here, so this check repeats every frame.
+                    // empty level list the world is done and the run ends.
                     if (ModelManager.Instance.CurrLevelModel.PassBalloonNum <= ModelManager.Instance.PlayerModel.GamingScore)
                     {
                         if(ModelManager.Instance.CurrentLevelList.Count >= 1)
                         {
                             CommandNextLevel.GetInstance().Excute();
                         }
+                        else
+                        {
+                            CommandGameOver.GetInstance().Excute();
+                        }
                     }
                     else
                     {
                         CommandGameOver.GetInstance().Excute();
                     }
+                    // Judged once: the game over answer may come frames later.
+                    Waitting = true;
                 }
             }
         }

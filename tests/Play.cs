@@ -1,6 +1,10 @@
 using System;
+using System.Collections.Concurrent;
+using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
+using System.Text;
+using System.Text.RegularExpressions;
 using System.Threading;
 using GameServerStub;
 using Xunit;
@@ -19,39 +23,104 @@ public class Play : IDisposable
     public readonly string Imsi = "4600" + Environment.ProcessId + "" + Interlocked.Increment(ref s_imsi);
     public bool Net = true;
 
+    /// <summary>From a new install to the start screen: the reward taken and the newcomer gift closed.</summary>
+    public static readonly string[] ToStartScreen = { "await DaylyRewardFragment", "1.ButtonGetEvent", "await GiftPackageFragment", "GiftPackageFragment.ButtonCloseEvent", "wait 0.2" };
+
+    /// <summary>From the start screen into level 1 with the balloons coming.</summary>
+    public static readonly string[] ToLevel1 = { "StartFragment.SelectLevel1", "await TipsFragment", "TipsFragment.ButtonOK", "await PlayingFragment", "wait 2.2", "PlayingFragment.SetNextLevelFalse" };
+
     public Play()
     {
         Server.Start(0);
     }
 
-    /// <summary>Runs the example with these typed lines and gives what it printed.</summary>
+    /// <summary>Runs the example with these typed lines to their end and gives what it printed.</summary>
     public string Run(params string[] lines)
     {
-        string dll = Path.Combine(AppContext.BaseDirectory, "Example.dll");
-        ProcessStartInfo start = new ProcessStartInfo("dotnet", string.Format("exec \"{0}\" --port {1} --prefs \"{2}\" --imsi {3} --net {4} --fast 1",
-            dll, Server.Port, Prefs, Imsi, Net ? 1 : 0));
-        start.RedirectStandardInput = true;
-        start.RedirectStandardOutput = true;
-        start.UseShellExecute = false;
-        using (Process process = Process.Start(start))
-        {
-            System.Threading.Tasks.Task<string> output = process.StandardOutput.ReadToEndAsync();
-            foreach (string line in lines) process.StandardInput.WriteLine(line);
-            process.StandardInput.WriteLine("quit");
-            Assert.True(process.WaitForExit(120000), "the example did not end");
-            string text = output.Result;
-            Assert.DoesNotContain("Timed out waiting", text);
-            Assert.DoesNotContain("Exception", text);
-            return text;
-        }
+        using (Session session = Start())
+            return session.Ask(lines);
     }
 
-    /// <summary>From a new install to the start screen: the reward taken and the newcomer gift closed.</summary>
-    public static readonly string[] ToStartScreen = { "await DaylyRewardFragment", "1.ButtonGetEvent", "await GiftPackageFragment", "GiftPackageFragment.ButtonCloseEvent", "wait 0.2" };
+    public Session Start()
+    {
+        return new Session(this);
+    }
 
     public void Dispose()
     {
         Server.Stop();
         File.Delete(Prefs);
+    }
+
+    public class Session : IDisposable
+    {
+        Process m_process;
+        BlockingCollection<string> m_lines = new BlockingCollection<string>();
+        int m_asks;
+
+        public Session(Play play)
+        {
+            string dll = Path.Combine(AppContext.BaseDirectory, "Example.dll");
+            ProcessStartInfo start = new ProcessStartInfo("dotnet", string.Format("exec \"{0}\" --port {1} --prefs \"{2}\" --imsi {3} --net {4} --fast 1",
+                dll, play.Server.Port, play.Prefs, play.Imsi, play.Net ? 1 : 0));
+            start.RedirectStandardInput = true;
+            start.RedirectStandardOutput = true;
+            start.UseShellExecute = false;
+            m_process = Process.Start(start);
+            m_process.OutputDataReceived += (sender, e) => { if (e.Data != null) m_lines.Add(e.Data); else m_lines.CompleteAdding(); };
+            m_process.BeginOutputReadLine();
+        }
+
+        /// <summary>Types the lines and gives what was printed while they ran.</summary>
+        public string Ask(params string[] lines)
+        {
+            string marker = "@@" + (++m_asks);
+            foreach (string line in lines) m_process.StandardInput.WriteLine(line);
+            m_process.StandardInput.WriteLine("echo " + marker);
+            StringBuilder output = new StringBuilder();
+            string read;
+            while (m_lines.TryTake(out read, 120000) && read != marker) output.AppendLine(read);
+            Assert.True(read == marker, "the example stopped answering: " + output);
+            string text = output.ToString();
+            Assert.DoesNotContain("Timed out waiting", text);
+            Assert.DoesNotContain("Exception", text);
+            Assert.DoesNotContain("No active object", text);
+            return text;
+        }
+
+        /// <summary>The balloons in play, as look shows them: colour and item.</summary>
+        public List<(string Colour, string Item)> Balloons()
+        {
+            List<(string, string)> balloons = new List<(string, string)>();
+            foreach (Match m in Regex.Matches(Ask("look"), @"balloon (\w+)(?: with (\w+))? at y"))
+                balloons.Add((m.Groups[1].Value, m.Groups[2].Value));
+            return balloons;
+        }
+
+        /// <summary>Pops balloons with their colour buttons until the screen shows the text.</summary>
+        public string PopUntil(string text)
+        {
+            Stopwatch clock = Stopwatch.StartNew();
+            string screen = string.Empty;
+            while (clock.Elapsed.TotalSeconds < 100)
+            {
+                screen = Ask("look");
+                if (screen.Contains(text)) return screen;
+                // A balloon about to reach the teeth may break before the press arrives.
+                foreach (Match m in Regex.Matches(screen, @"balloon (\w+) at y (-?[0-9.]+)"))
+                    if (double.Parse(m.Groups[2].Value, System.Globalization.CultureInfo.InvariantCulture) > -3)
+                        Ask("BalloonButton.Button" + m.Groups[1].Value + "Event");
+                Ask("wait 0.3");
+            }
+            Assert.Fail("never saw " + text + ":\n" + screen);
+            return null;
+        }
+
+        public void Dispose()
+        {
+            if (!m_process.HasExited) m_process.StandardInput.WriteLine("quit");
+            if (!m_process.WaitForExit(30000)) m_process.Kill();
+            m_process.Dispose();
+        }
     }
 }
