@@ -97,6 +97,9 @@ public class Play : IDisposable
             return balloons;
         }
 
+        static readonly System.Collections.Generic.Dictionary<string, string> Items = new System.Collections.Generic.Dictionary<string, string> {
+            { "Dog", "Dog" }, { "Bird", "Bird" }, { "B1", "1" }, { "B2", "2" }, { "B3", "3" } };
+
         /// <summary>Pops balloons with their colour buttons until the screen shows the text.</summary>
         public string PopUntil(string text)
         {
@@ -106,10 +109,16 @@ public class Play : IDisposable
             {
                 screen = Ask("look");
                 if (screen.Contains(text)) return screen;
-                // A balloon about to reach the teeth may break before the press arrives.
-                foreach (Match m in Regex.Matches(screen, @"balloon (\w+) at y (-?[0-9.]+)"))
-                    if (double.Parse(m.Groups[2].Value, System.Globalization.CultureInfo.InvariantCulture) > -3)
+                // A balloon about to reach the teeth may break before the press arrives. An item
+                // balloon needs its colour held and the item button.
+                foreach (Match m in Regex.Matches(screen, @"balloon (\w+)(?: with (\w+))? at y (-?[0-9.]+)"))
+                {
+                    if (double.Parse(m.Groups[3].Value, System.Globalization.CultureInfo.InvariantCulture) <= -3) continue;
+                    if (m.Groups[2].Success)
+                        Ask("touch " + m.Groups[1].Value + "Button", "wait 0.05", "BalloonButton.Button" + Items[m.Groups[2].Value] + "Event", "release");
+                    else
                         Ask("BalloonButton.Button" + m.Groups[1].Value + "Event");
+                }
                 Ask("wait 0.3");
             }
             Assert.Fail("never saw " + text + ":\n" + screen);

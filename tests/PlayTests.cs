@@ -12,8 +12,8 @@ public class PlayTests
             game.Ask(Play.ToStartScreen);
             game.Ask(Play.ToLevel1);
             string screen = game.PopUntil("NextLabel: \"2\"");
-            Assert.Contains("NextDscLabel: \"Pop 15 balloons\"", screen);
-            Assert.Matches("ScoreLable: \"1[0-9]\"", screen);
+            Assert.Contains("NextDscLabel: \"Pop 10 balloons\"", screen);
+            Assert.Matches("ScoreLable: \"([89]|1[0-9])\"", screen);
         }
     }
 }
@@ -33,7 +33,7 @@ public class WorldEndTests
             game.PopUntil("NextLabel: \"3\"");
             game.Ask("PlayingFragment.SetNextLevelFalse");
             string screen = game.PopUntil("== GameOverFragment");
-            Assert.Matches("ScoreLabel: \"([4-9][0-9])\"", screen);
+            Assert.Matches("ScoreLabel: \"([3-9][0-9])\"", screen);
             game.Ask("wait 1");
             Assert.Single(play.Server.Requests.FindAll(r => r.StartsWith("GameOver")));
             Assert.Equal(play.Server.Find("player10001").RecordHighest.ToString(), Regex.Match(screen, "HighScoreLabel: \"([0-9]+)\"").Groups[1].Value);

@@ -20,7 +20,7 @@ public class StartUpTests
             string again = play.Run("await StartFragment", "look");
             Assert.Contains("== StartFragment", again);
             Assert.DoesNotContain("TittleXinshou", again);
-            Assert.Equal(1, play.Server.Requests.FindAll(r => r.StartsWith("AutoRegister")).Count);
+            Assert.Single(play.Server.Requests.FindAll(r => r.StartsWith("AutoRegister")));
         }
     }
 }
