@@ -45,8 +45,14 @@ public static class Commands
         return true;
     }
 
-    /// <summary>Runs frames until the screen or the console shows the text (30 s at most).</summary>
+    /// <summary>Runs frames until the screen or the console shows the text (30 s at most), and one more, as a person sees it before a tap.</summary>
     static void Await(string text, Action<float> runSeconds)
+    {
+        Seen(text, runSeconds);
+        runSeconds(1f / 30f);
+    }
+
+    static void Seen(string text, Action<float> runSeconds)
     {
         int start;
         lock (Output) start = Output.Length;

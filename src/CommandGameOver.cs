@@ -50,7 +50,7 @@ public class CommandGameOver : SingleCommand
             dataToSave.Add("resurrection", ModelManager.Instance.PlayerModel.LivePoints);
             dataToSave.Add("plasticine", ModelManager.Instance.PlayerModel.XiangpiniNum);
             dataToSave.Add("angel", ModelManager.Instance.PlayerModel.AngelNum);
-            dataToSave.Add("record_highest", ModelManager.Instance.PlayerModel.HistoryHighScore);
+            dataToSave.Add("record_highest", Mathf.Max(PlayerPrefs.GetInt("HighScore"), ModelManager.Instance.PlayerModel.GamingScore));
             PlayerPrefs.SetString("RecoverData", LitJson.JsonMapper.ToJson(dataToSave));
 
             Hashtable ret = new Hashtable();

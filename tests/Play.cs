@@ -29,6 +29,9 @@ public class Play : IDisposable
     /// <summary>From the start screen into level 1 with the balloons coming.</summary>
     public static readonly string[] ToLevel1 = { "StartFragment.SelectLevel1", "await TipsFragment", "TipsFragment.ButtonOK", "await PlayingFragment", "wait 2.2", "PlayingFragment.SetNextLevelFalse" };
 
+    /// <summary>The same after the first login, when no tip comes first.</summary>
+    public static readonly string[] ToLevel1Again = { "StartFragment.SelectLevel1", "await PlayingFragment", "wait 2.2", "PlayingFragment.SetNextLevelFalse" };
+
     public Play()
     {
         Server.Start(0);
@@ -100,24 +103,26 @@ public class Play : IDisposable
         static readonly System.Collections.Generic.Dictionary<string, string> Items = new System.Collections.Generic.Dictionary<string, string> {
             { "Dog", "Dog" }, { "Bird", "Bird" }, { "B1", "1" }, { "B2", "2" }, { "B3", "3" } };
 
-        /// <summary>Pops balloons with their colour buttons until the screen shows the text.</summary>
+        /// <summary>Pops balloons with their colour buttons until the screen shows the text; gives all that was printed.</summary>
         public string PopUntil(string text)
         {
             Stopwatch clock = Stopwatch.StartNew();
+            StringBuilder output = new StringBuilder();
             string screen = string.Empty;
             while (clock.Elapsed.TotalSeconds < 100)
             {
                 screen = Ask("look");
-                if (screen.Contains(text)) return screen;
+                output.Append(screen);
+                if (screen.Contains(text)) return output.ToString();
                 // A balloon about to reach the teeth may break before the press arrives. An item
                 // balloon needs its colour held and the item button.
                 foreach (Match m in Regex.Matches(screen, @"balloon (\w+)(?: with (\w+))? at y (-?[0-9.]+)"))
                 {
                     if (double.Parse(m.Groups[3].Value, System.Globalization.CultureInfo.InvariantCulture) <= -3) continue;
                     if (m.Groups[2].Success)
-                        Ask("touch " + m.Groups[1].Value + "Button", "wait 0.05", "BalloonButton.Button" + Items[m.Groups[2].Value] + "Event", "release");
+                        output.Append(Ask("touch " + m.Groups[1].Value + "Button", "wait 0.05", "BalloonButton.Button" + Items[m.Groups[2].Value] + "Event", "release"));
                     else
-                        Ask("BalloonButton.Button" + m.Groups[1].Value + "Event");
+                        output.Append(Ask("BalloonButton.Button" + m.Groups[1].Value + "Event"));
                 }
                 Ask("wait 0.3");
             }

@@ -105,6 +105,14 @@ namespace UnityEngine
         }
     }
 
+    public static class Mathf
+    {
+        public static int Max(int a, int b)
+        {
+            return Math.Max(a, b);
+        }
+    }
+
     public static class Debug
     {
         public static void Log(object message)
