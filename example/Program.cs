@@ -45,6 +45,12 @@ public static class Program
         while (true)
         {
             string line;
+            // With --fast, frames run only during wait and await, so the play stands still between typed lines.
+            if (s_fast)
+            {
+                if (!lines.TryTake(out line, Timeout.Infinite) || !Commands.Apply(line, RunSeconds)) return 0;
+                continue;
+            }
             while (lines.TryTake(out line))
                 if (!Commands.Apply(line, RunSeconds)) return 0;
             if (lines.IsCompleted) return 0;

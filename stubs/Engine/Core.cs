@@ -160,7 +160,7 @@ namespace UnityEngine
         public void SendMessage(string methodName)
         {
             foreach (Component c in m_components.ToArray())
-                if (c is MonoBehaviour) Host.CallMessage((MonoBehaviour)c, methodName);
+                if (c is MonoBehaviour) Host.Call((MonoBehaviour)c, methodName);
         }
 
         /// <summary>An active object of the scene with that name.</summary>
@@ -399,7 +399,6 @@ namespace UnityEngine
         internal static List<WWW> Downloads = new List<WWW>();
         static Dictionary<string, MethodInfo> s_methods = new Dictionary<string, MethodInfo>();
         static float s_fixedTime;
-        static HashSet<string> s_contacts = new HashSet<string>();
         internal static int DeferAwake;
 
         /// <summary>While true, new objects are assets (prefabs in a bundle): outside the scene, never woken.</summary>
@@ -604,11 +603,6 @@ namespace UnityEngine
             if (m == null) return Call(mb, method);
             Invoke(mb, m, new object[] { value });
             return true;
-        }
-
-        internal static bool CallMessage(MonoBehaviour mb, string method)
-        {
-            return Call(mb, method);
         }
 
         static void Invoke(MonoBehaviour mb, MethodInfo m, object[] args)
