@@ -87,12 +87,8 @@ public class GameTests
     {
         using (Play play = new Play())
         {
-            play.Run(Play.ToStartScreen);
-            play.Server.Find("player10001").Stock["angel"] = 1;
-            using (Play.Session game = play.Start())
+            using (Play.Session game = play.Level1With("angel", 1))
             {
-                game.Ask("await StartFragment");
-                game.Ask(Play.ToLevel1Again);
                 string screen = game.Ask("wait 1", "BalloonButton.ButtonRedEvent", "wait 0.1", "look");
                 Assert.Contains("[sound] ButtonWrongClick", screen);
                 Assert.Equal("0", Shown(screen, "AngelLable"));
@@ -111,12 +107,8 @@ public class GameTests
     {
         using (Play play = new Play())
         {
-            play.Run(Play.ToStartScreen);
-            play.Server.Find("player10001").Stock["resurrection"] = 0;
-            using (Play.Session game = play.Start())
+            using (Play.Session game = play.Level1With("resurrection", 0))
             {
-                game.Ask("await StartFragment");
-                game.Ask(Play.ToLevel1Again);
                 string screen = game.Ask("await [sound] BalloonBroke", "look");
                 Assert.Contains("[sound] UsingYaoshui", screen);
                 Assert.DoesNotContain("== play:", screen);
@@ -131,14 +123,8 @@ public class GameTests
     public void ItemBalloonPopsOnlyWithItsColourHeldAndTheItemButton()
     {
         using (Play play = new Play())
-        using (Play.Session game = play.Start())
+        using (Play.Session game = play.Level3())
         {
-            game.Ask(Play.ToStartScreen);
-            game.Ask(Play.ToLevel1);
-            game.PopUntil("NextLabel: \"2\"");
-            game.Ask("PlayingFragment.SetNextLevelFalse");
-            game.PopUntil("NextLabel: \"3\"");
-            game.Ask("PlayingFragment.SetNextLevelFalse");
             Match item = null;
             for (int i = 0; i < 200 && (item == null || !item.Success); i++)
             {
@@ -162,12 +148,8 @@ public class GameTests
     {
         using (Play play = new Play())
         {
-            play.Run(Play.ToStartScreen);
-            play.Server.Find("player10001").Stock["superman"] = 1;
-            using (Play.Session game = play.Start())
+            using (Play.Session game = play.Level1With("superman", 1))
             {
-                game.Ask("await StartFragment");
-                game.Ask(Play.ToLevel1Again);
                 string screen = game.Ask("await == play:", "wait 2", "look");
                 int balloons = Regex.Matches(screen, "balloon \\w+ at").Count;
                 screen = game.Ask("PropButtons.ButtonChaorenEvent", "look");
@@ -199,13 +181,9 @@ public class GameTests
     {
         using (Play play = new Play())
         {
-            play.Run(Play.ToStartScreen);
-            play.Server.Find("player10001").Stock["angel"] = 0;
             play.Net = false;
-            using (Play.Session game = play.Start())
+            using (Play.Session game = play.Level1With("angel", 0))
             {
-                game.Ask("await StartFragment");
-                game.Ask(Play.ToLevel1Again);
                 game.PopUntil("ScoreLable: \"3\"");
                 string screen = game.Ask("BalloonButton.ButtonRedEvent", "await PopFragment", "PopFragment.EventButtonNo", "await GameOverFragment", "look");
                 Assert.Equal("3", Shown(screen, "ScoreLabel"));

@@ -49,6 +49,30 @@ public class Play : IDisposable
         return new Session(this);
     }
 
+    /// <summary>A registered account whose stock of that good the server has set, back in level 1.</summary>
+    public Session Level1With(string good, int count)
+    {
+        Run(ToStartScreen);
+        Server.Find("player10001").Stock[good] = count;
+        Session game = Start();
+        game.Ask("await StartFragment");
+        game.Ask(ToLevel1Again);
+        return game;
+    }
+
+    /// <summary>A new install played through levels 1 and 2 of the first world into level 3.</summary>
+    public Session Level3()
+    {
+        Session game = Start();
+        game.Ask(ToStartScreen);
+        game.Ask(ToLevel1);
+        game.PopUntil("NextLabel: \"2\"");
+        game.Ask("PlayingFragment.SetNextLevelFalse");
+        game.PopUntil("NextLabel: \"3\"");
+        game.Ask("PlayingFragment.SetNextLevelFalse");
+        return game;
+    }
+
     public void Dispose()
     {
         Server.Stop();

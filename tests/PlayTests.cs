@@ -24,14 +24,8 @@ public class WorldEndTests
     public void PassingTheLastLevelOfAWorldEndsTheRunOnTheGameOverScreen()
     {
         using (Play play = new Play())
-        using (Play.Session game = play.Start())
+        using (Play.Session game = play.Level3())
         {
-            game.Ask(Play.ToStartScreen);
-            game.Ask(Play.ToLevel1);
-            game.PopUntil("NextLabel: \"2\"");
-            game.Ask("PlayingFragment.SetNextLevelFalse");
-            game.PopUntil("NextLabel: \"3\"");
-            game.Ask("PlayingFragment.SetNextLevelFalse");
             string screen = game.PopUntil("== GameOverFragment");
             Assert.Matches("ScoreLabel: \"([3-9][0-9])\"", screen);
             game.Ask("wait 1");
