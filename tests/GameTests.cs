@@ -166,7 +166,8 @@ public class GameTests
                 string[] heights = Regex.Matches(screen, "at y (-?[0-9.]+)").Select(m => m.Groups[1].Value).ToArray();
                 Assert.All(heights, y => Assert.True(double.Parse(y, System.Globalization.CultureInfo.InvariantCulture) > 5));
 
-                screen = game.Ask("wait 2", "PropButtons.ButtonXiangpiniEvent", "wait 9", "look");
+                for (int i = 0; i < 100 && !Regex.IsMatch(screen, "at y -?[0-2]\\."); i++) screen = game.Ask("wait 0.2", "look");
+                screen = game.Ask("PropButtons.ButtonXiangpiniEvent", "wait 8", "look");
                 Assert.Contains("[sound] UsingXiangpini", screen);
                 Assert.DoesNotContain("[sound] BalloonBroke", screen);
                 Assert.Matches("at y -3\\.[89]", screen);

@@ -157,12 +157,6 @@ namespace UnityEngine
                 if (c is MonoBehaviour) Host.CallMessage((MonoBehaviour)c, methodName, value);
         }
 
-        public void SendMessage(string methodName)
-        {
-            foreach (Component c in m_components.ToArray())
-                if (c is MonoBehaviour) Host.Call((MonoBehaviour)c, methodName);
-        }
-
         /// <summary>An active object of the scene with that name.</summary>
         public static GameObject Find(string name)
         {
@@ -248,10 +242,6 @@ namespace UnityEngine
             return m_gameObject.GetComponent(type);
         }
 
-        public void SendMessage(string methodName, object value)
-        {
-            m_gameObject.SendMessage(methodName, value);
-        }
     }
 
     public class Behaviour : Component
@@ -275,19 +265,9 @@ namespace UnityEngine
             return Host.StartCoroutine(this, routine);
         }
 
-        public void StopAllCoroutines()
-        {
-            Host.StopCoroutines(this);
-        }
-
         public void Invoke(string methodName, float time)
         {
             Host.AddInvoke(this, methodName, time);
-        }
-
-        public static void print(object message)
-        {
-            Debug.Log(message);
         }
     }
 
@@ -368,11 +348,6 @@ namespace UnityEngine
                 if (current == null) return null;
             }
             return current;
-        }
-
-        public Transform Find(string name)
-        {
-            return FindChild(name);
         }
 
         public void Translate(Vector3 translation)
@@ -632,11 +607,6 @@ namespace UnityEngine
             return state.Coroutine;
         }
 
-        internal static void StopCoroutines(MonoBehaviour owner)
-        {
-            s_coroutines.RemoveAll(c => c.Owner == owner);
-        }
-
         static void Step(CoroutineState state)
         {
             while (true)
@@ -729,12 +699,9 @@ namespace UnityEngine
 
     public static class Application
     {
-        public static string loadedLevelName = string.Empty;
-
         /// <summary>Drops the objects not kept and builds the named scene the host registered.</summary>
         public static void LoadLevel(string name)
         {
-            loadedLevelName = name;
             Host.LoadScene(name);
         }
     }

@@ -18,7 +18,6 @@ namespace UnityEngine
 
         public static Vector3 zero { get { return new Vector3(0, 0, 0); } }
         public static Vector3 one { get { return new Vector3(1, 1, 1); } }
-        public static Vector3 up { get { return new Vector3(0, 1, 0); } }
         public static Vector3 down { get { return new Vector3(0, -1, 0); } }
         public static Vector3 forward { get { return new Vector3(0, 0, 1); } }
 
@@ -67,8 +66,6 @@ namespace UnityEngine
 
         public Color(float r, float g, float b, float a) { this.r = r; this.g = g; this.b = b; this.a = a; }
 
-        public Color(float r, float g, float b) : this(r, g, b, 1f) { }
-
         public static Color white { get { return new Color(1, 1, 1, 1); } }
         public static Color gray { get { return new Color(0.5f, 0.5f, 0.5f, 1); } }
 
@@ -98,11 +95,6 @@ namespace UnityEngine
         {
             lock (s_random) return min + (float)s_random.NextDouble() * (max - min);
         }
-
-        public static int seed
-        {
-            set { lock (s_random) s_random = new System.Random(value); }
-        }
     }
 
     public static class Mathf
@@ -123,11 +115,6 @@ namespace UnityEngine
         public static void LogError(object message)
         {
             Console.WriteLine("Error: " + message);
-        }
-
-        public static void LogWarning(object message)
-        {
-            Console.WriteLine("Warning: " + message);
         }
 
         public static void LogException(Exception exception)
@@ -452,13 +439,6 @@ namespace UnityEngine
         public float progress { get { return m_progress; } }
 
         public bool isDone { get { return m_progress >= 1f; } }
-
-        public string url { get { return m_url; } }
-
-        public string error
-        {
-            get { return isDone && !Host.Bundles.ContainsKey(m_url) ? "404 Not Found" : null; }
-        }
 
         public AssetBundle assetBundle
         {
