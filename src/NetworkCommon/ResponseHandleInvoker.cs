@@ -14,8 +14,9 @@ namespace NetworkCommon
 			public BaseSocket Socket;
 		}
 
-		private static ResponseHandleInvoker m_instance;
-		public static ResponseHandleInvoker Instance { get { if ( m_instance == null ) { m_instance = new ResponseHandleInvoker ( ); } return m_instance; } }
+		// Made at once: the receive threads and the main thread may both ask for it first.
+		private static ResponseHandleInvoker m_instance = new ResponseHandleInvoker ( );
+		public static ResponseHandleInvoker Instance { get { return m_instance; } }
 
 		private Queue<ResponseHandleData> m_works = new Queue<ResponseHandleData> ( );
 
