@@ -115,9 +115,10 @@ public static class Commands
         }
         List<string> world = new List<string>();
         GameObject play = GameObject.Find("SingleGameManager");
-        if (play != null && play.GetComponent<SingleGameManagerScript>().UsingBalloon != null)
+        List<BalloonView> balloons = play == null ? null : play.GetComponent<SingleGameManagerScript>().UsingBalloon;
+        if (balloons != null)
         {
-            foreach (BalloonView balloon in play.GetComponent<SingleGameManagerScript>().UsingBalloon)
+            foreach (BalloonView balloon in balloons)
                 world.Add(string.Format("balloon {0}{1} at y {2:F1}", balloon.Type, balloon.ItemType == ItemTypes.None ? "" : " with " + balloon.ItemType, balloon.transform.position.y));
         }
         if (world.Count > 0) screen.AppendLine("== play: " + string.Join(", ", world));

@@ -146,8 +146,9 @@ namespace GameServerStub
             string service = (mark < 0 ? command : command.Substring(0, mark)).Trim('/');
             string query = mark < 0 ? string.Empty : Uri.UnescapeDataString(command.Substring(mark + 1));
             Dictionary<string, string> args = ParseQuery(StripParams(query));
-            lock (m_requests) m_requests.Add(service + " " + string.Join("&", args.Select(p => p.Key + "=" + p.Value)));
-            Console.WriteLine("GameServer: " + service + " " + string.Join("&", args.Select(p => p.Key + "=" + p.Value)));
+            string request = service + " " + string.Join("&", args.Select(p => p.Key + "=" + p.Value));
+            lock (m_requests) m_requests.Add(request);
+            Console.WriteLine("GameServer: " + request);
             lock (m_accounts)
             {
                 switch (service)
