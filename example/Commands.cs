@@ -73,13 +73,20 @@ public static class Commands
     /// <summary>What the console has shown, for await.</summary>
     public static StringBuilder Output = new StringBuilder();
 
-    /// <summary>Calls a public method of a script on the active object of that name, as an NGUI button would.</summary>
+    /// <summary>Calls a public method of a script on the active object of that name, as an NGUI button would: not when all its buttons are disabled.</summary>
     static void Tap(string objectName, string method)
     {
         GameObject target = GameObject.Find(objectName);
         if (target == null)
         {
             Console.WriteLine("No active object " + objectName);
+            return;
+        }
+        List<UIButton> buttons = new List<UIButton>();
+        FindButtons(target.transform, buttons);
+        if (buttons.Count > 0 && buttons.All(b => !b.enabled))
+        {
+            Console.WriteLine("Disabled: " + objectName + " sends no click");
             return;
         }
         foreach (MonoBehaviour script in target.GetComponents(typeof(MonoBehaviour)))
@@ -97,6 +104,13 @@ public static class Commands
             return;
         }
         Console.WriteLine("No method " + method + " on " + objectName);
+    }
+
+    /// <summary>The UIButtons on the object and under it.</summary>
+    static void FindButtons(Transform node, List<UIButton> buttons)
+    {
+        buttons.AddRange(node.gameObject.GetComponents(typeof(UIButton)).Cast<UIButton>());
+        foreach (Transform child in node) FindButtons(child, buttons);
     }
 
     /// <summary>For each active UI object, its labels' texts and its sprites' names; then what is in play.</summary>

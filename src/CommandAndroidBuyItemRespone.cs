@@ -87,10 +87,12 @@ public class CommandAndroidBuyItemRespone : SingleCommand
                 }
                 RaiseEvent(GameEventTypes.UIChanged.ToString(), UIAssetTypes.ClosePop);
                 break;
+            case "PAYCODE_LEVEL2":
             case "PAY_CODE_07":
                 ModelManager.Instance.PlayerModel.HasBuyLevel2 = true;
                 RaiseEvent(GameEventTypes.UIChanged.ToString(), UIAssetTypes.ClosePop);
                 break;
+            case "PAYCODE_LEVEL3":
             case "PAY_CODE_08":
                 ModelManager.Instance.PlayerModel.HasBuyLevel3 = true;
                 RaiseEvent(GameEventTypes.UIChanged.ToString(), UIAssetTypes.ClosePop);
@@ -110,6 +112,10 @@ public class CommandAndroidBuyItemRespone : SingleCommand
                 ModelManager.Instance.PlayerModel.FanNum += 2;
                 ModelManager.Instance.PlayerModel.SetAngleNum(ModelManager.Instance.PlayerModel.AngelNum + 3);
                 RaiseEvent(GameEventTypes.BackToStartView.ToString());
+                break;
+            case "PAYCODE_LIFE":
+            case "PAYCODE_ANGEL":
+                RaiseEvent(GameEventTypes.EventStartCountRelife.ToString(), RetBuyCode);
                 break;
             default:
                 break;

@@ -47,7 +47,7 @@ public class CommandGameOverRespone : SingleCommand
         }
         RaiseEvent(GameEventTypes.UIChanged.ToString(), UIAssetTypes.ClosePop);
         RaiseEvent(GameEventTypes.GameContinues.ToString());
-        RaiseEvent(GameEventTypes.GameOver.ToString(), false);
+        RaiseEvent(GameEventTypes.GameOver.ToString(), ModelManager.Instance.CurrentLevelList.Count == 0 && ModelManager.Instance.CurrLevelModel.PassBalloonNum <= ModelManager.Instance.PlayerModel.GamingScore);
         base.Excute();
     }
 }

@@ -29,6 +29,8 @@ public class GameTests
                 Assert.Equal(6, Regex.Matches(reward, "GetButton: .*\\(disabled\\)").Count);
                 Assert.DoesNotContain("(disabled)", reward.Split('\n').First(l => l.Contains("GetButton")));
 
+                Assert.Contains("Disabled: 2 sends no click", game.Ask("2.ButtonGetEvent", "wait 0.2"));
+                Assert.DoesNotContain(play.Server.Requests, r => r.StartsWith("LoginReward"));
                 game.Ask("1.ButtonGetEvent", "await GiftPackageFragment", "GiftPackageFragment.ButtonCloseEvent");
                 string playing = game.Ask(Play.ToLevel1);
                 playing = game.Ask("wait 0.5", "look");
@@ -256,6 +258,7 @@ public class SoundTests
             string muted = game.Ask("BalloonButton.ButtonRedEvent", "BalloonButton.ButtonRedEvent", "BalloonButton.ButtonRedEvent", "BalloonButton.ButtonRedEvent",
                 "BalloonButton.ButtonRedEvent", "await PopFragment", "PopFragment.EventButtonNo", "await GameOverFragment", "GameOverFragment.ReplayEvent", "await GiftPackageFragment",
                 "GiftPackageFragment.ButtonCloseEvent", "await StartFragment", "StartFragment.SoundSwitch");
+            Assert.Contains("[sound] Lose", muted);
             Assert.Contains("[music] MainView", muted);
             Assert.Contains("[music] stop", muted);
             muted = game.Ask(Play.ToLevel1Again);

@@ -148,7 +148,7 @@ public class Play : IDisposable
                     else
                         output.Append(Ask("BalloonButton.Button" + m.Groups[1].Value + "Event"));
                 }
-                Ask("wait 0.3");
+                output.Append(Ask("wait 0.3"));
             }
             Assert.Fail("never saw " + text + ":\n" + screen);
             return null;

@@ -28,6 +28,7 @@ public class WorldEndTests
         {
             string screen = game.PopUntil("== GameOverFragment");
             Assert.Matches("ScoreLabel: \"([3-9][0-9])\"", screen);
+            Assert.Contains("[sound] Clearance", screen);
             game.Ask("wait 1");
             Assert.Single(play.Server.Requests.FindAll(r => r.StartsWith("GameOver")));
             Assert.Equal(play.Server.Find("player10001").RecordHighest.ToString(), Regex.Match(screen, "HighScoreLabel: \"([0-9]+)\"").Groups[1].Value);

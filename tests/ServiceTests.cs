@@ -58,7 +58,7 @@ public class ServiceTests
     }
 
     [Fact]
-    public void PaidPurchaseGrantsPerThePayCodeAndUnpaidGrantsNothing()
+    public void PaidPurchaseGrantsPerThePayCodeUnlocksAndRevivesAndUnpaidGrantsNothing()
     {
         GoodConfigData superman = ConfigManager.Instance.GoodConfigDataBase._dataTable.First(g => g.ID == "3");
         int before = ModelManager.Instance.PlayerModel.ChaorenNum;
@@ -69,11 +69,42 @@ public class ServiceTests
         try
         {
             CommandAndroidBuyItem.GetInstance(superman.BuyCode).Excute();
+            Assert.Equal(before + 2, ModelManager.Instance.PlayerModel.ChaorenNum);
+
+            // The unlock pop-up's code unlocks world 2 on the start screen.
+            NotifyManager.RaiseEvent(GameEventTypes.BackToStartView.ToString());
+            m_world.RunSeconds(0.2f);
+            StartFragmentScript start = GameObject.Find("StartFragment").GetComponent<StartFragmentScript>();
+            start.SelectLevel2();
+            m_world.RunUntil(() => GameObject.Find("UnlockPopFragment") != null);
+            GameObject.Find("UnlockPopFragment").GetComponent<UnlockPopFragmentScript>().Unlock();
+            Assert.Equal(Color.white, start.IslandTwo.color);
+            start.SelectLevel2();
+            m_world.RunUntil(() => GameObject.Find("TipsFragment") != null);
+            GameObject.Find("TipsFragment").GetComponent<TipsFragmentScript>().ButtonOK();
+            m_world.RunUntil(() => GameObject.Find("PlayingFragment") != null);
+            Assert.Equal(600, ModelManager.Instance.PlayerModel.GamingScore);
+
+            // The no-life pop-up's code counts down with its buttons locked, then adds a life and
+            // closes the pop-up, and play goes on.
+            ModelManager.Instance.PlayerModel.LivePoints = 0;
+            ModelManager.Instance.PlayerModel.Hurt(1);
+            m_world.RunUntil(() => GameObject.Find("PopFragment") != null);
+            m_world.RunSeconds(0.2f);
+            PopFragmentScript pop = GameObject.Find("PopFragment").GetComponent<PopFragmentScript>();
+            pop.EventButtonYes();
+            m_world.RunSeconds(4f);
+            Assert.False(pop.ButtonOK.enabled);
+            Assert.True(ModelManager.Instance.PlayerModel.IsGameStop());
+            m_world.RunUntil(() => GameObject.Find("PopFragment") == null);
+            Assert.Equal(0, ModelManager.Instance.PlayerModel.LivePoints);
+            Assert.False(ModelManager.Instance.PlayerModel.IsGameStop());
         }
         finally
         {
             AndroidJavaObject.BillingPaid = false;
         }
-        Assert.Equal(before + 2, ModelManager.Instance.PlayerModel.ChaorenNum);
+        CommandGameOver.GetInstance().Excute();
+        m_world.RunUntil(() => GameObject.Find("GameOverFragment") != null);
     }
 }
