@@ -75,11 +75,27 @@ class DescriptionAttribute : Attribute
 
        /// <summary>
        /// Maps a return code to RET_TYPE by checking the codes one after another. Codes with no
-       /// branch, including SUCESS_RET, SUSPEND and 1006 and 1019, all become ERROR_UNKNOW.
+       /// branch become ERROR_UNKNOW.
        /// </summary>
        public static RET_TYPE CheckRetType(int ret)
         {
-            if(ret == ERROR_ACCOUNT_BLOCKED)
+            if (ret == SUCESS_RET)
+            {
+                return RET_TYPE.SUCESS;
+            }
+            else if (ret == SUSPEND)
+            {
+                return RET_TYPE.SUSPEND;
+            }
+            else if (ret == ERROR_GAME_EXCHANGE_AVARTAR_EXIST)
+            {
+                return RET_TYPE.ERROR_GAME_EXCHANGE_AVARTAR_EXIST;
+            }
+            else if (ret == ERROR_GAME_BUY_COIN_NOT_ENOUGHT_STAR)
+            {
+                return RET_TYPE.ERROR_GAME_BUY_COIN_NOT_ENOUGHT_STAR;
+            }
+            else if(ret == ERROR_ACCOUNT_BLOCKED)
             {
                 return RET_TYPE.ERROR_ACCOUNT_BLOCKED;
             }

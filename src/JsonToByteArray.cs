@@ -47,8 +47,12 @@ using System.Text;
 					EncodeCount += 1;
 			}
 			jsonCount = jsonCount < EncodeCount ? EncodeCount : jsonCount;
-			// Adds the digit count of the length, minus one, to allow for the length field itself,
-			// e.g. 120 gives 120 + 3 - 1 = 122. The cast wraps past 65535.
-			return (UInt16)(jsonCount + jsonCount.ToString().Length - 1);
+			// The count holds the head's old length field; the new length counts its own digits
+			// instead, e.g. 99 with an old "8" gives 98 + 3 = 101. The cast wraps past 65535.
+			int rest = jsonCount - pkg.Head.DataLength.ToString().Length;
+			int length = rest;
+			while (length != rest + length.ToString().Length)
+				length = rest + length.ToString().Length;
+			return (UInt16)length;
 		}	
 	}

@@ -48,6 +48,15 @@ public class ConvertorTests
         package.Data = JsonConvertor<int[]>.Object2Json(new[] { 1, 2, 3 });
         string json = JsonConvertor<JsonPackage>.Object2Json(package);
         Assert.Equal(json.Length, package.Head.DataLength);
+        // Across the lengths where the length field gains a digit, and when Data is set again.
+        for (int size = 0; size < 80; size++)
+        {
+            JsonPackage sized = new JsonPackage(5);
+            sized.Data = new string('x', size);
+            Assert.Equal(JsonConvertor<JsonPackage>.Object2Json(sized).Length, sized.Head.DataLength);
+            sized.Data = sized.Data;
+            Assert.Equal(JsonConvertor<JsonPackage>.Object2Json(sized).Length, sized.Head.DataLength);
+        }
         Assert.Equal(5, JsonConvertor<JsonPackage>.Json2Object(json).GetCommand());
         Assert.Equal(new[] { 1, 2, 3 }, JsonConvertor<int[]>.GetDataFromPackageBuffer(json));
         Assert.Null(JsonConvertor<int[]>.GetDataFromPackageBuffer("{bad"));

@@ -26,17 +26,20 @@ public class HttpSenderTests
         Assert.Equal(9, HttpSender<Hashtable>.RequstGateServerForData("Rank/?uid=1&skey=none")["ret"]);
 
         TextReader console = Console.In;
-        Console.SetIn(new StringReader("DaylyGift/?"));
+        Console.SetIn(new StringReader("DaylyGift/?\nDaylyGift/?名=值\n"));
         try
         {
             Hashtable gifts = HttpSender<Hashtable>.GetPostServerRequstTestString("DaylyGift/?");
+            Assert.Equal(7, ((object[])gifts["data"]).Length);
+            // A second call waits for its own body, a multibyte one sent whole.
+            gifts = HttpSender<Hashtable>.GetPostServerRequstTestString("DaylyGift/?名=值");
             Assert.Equal(7, ((object[])gifts["data"]).Length);
         }
         finally
         {
             Console.SetIn(console);
         }
-        Assert.EndsWith("DaylyGift ", m_world.Server.Requests[m_world.Server.Requests.Count - 1]);
+        Assert.EndsWith("DaylyGift 名=值", m_world.Server.Requests[m_world.Server.Requests.Count - 1]);
     }
 
     [Fact]
@@ -45,10 +48,11 @@ public class HttpSenderTests
         Assert.Equal(WWW.EscapeURL("a b") + "=" + WWW.EscapeURL("c&d") + "&", HttpSender<Hashtable>.buildQueryStringHashTable(new Hashtable { { "a b", "c&d" } }));
         Assert.Equal("a+b=c%26d&", HttpSender<Hashtable>.buildQueryStringHashTable(new Hashtable { { "a b", "c&d" } }));
 
+        string text = string.Concat(System.Linq.Enumerable.Repeat("hello balloon ", 20));
         MemoryStream zipped = new MemoryStream();
         using (GZipStream gzip = new GZipStream(zipped, CompressionMode.Compress))
-            gzip.Write(Encoding.ASCII.GetBytes("hello"), 0, 5);
-        Assert.Equal("hello", HttpSender<Hashtable>.UnZipPhp(Encoding.Latin1.GetString(zipped.ToArray())));
+            gzip.Write(Encoding.ASCII.GetBytes(text), 0, text.Length);
+        Assert.Equal(text, HttpSender<Hashtable>.UnZipPhp(Encoding.Latin1.GetString(zipped.ToArray())));
     }
 }
 
@@ -69,7 +73,10 @@ public class HelperTests
         Assert.Equal(RET_TYPE.ERROR_ACCOUNT_BLOCKED, ErrorType.CheckRetType(ErrorType.ERROR_ACCOUNT_BLOCKED));
         Assert.Equal(RET_TYPE.ERROR_ORDER_CHECK_FAIL, ErrorType.CheckRetType(2003));
         Assert.Equal(RET_TYPE.ERROR_TIME_OUT, ErrorType.CheckRetType(ErrorType.TIME_OUT));
-        Assert.Equal(RET_TYPE.ERROR_UNKNOW, ErrorType.CheckRetType(ErrorType.SUCESS_RET));
+        Assert.Equal(RET_TYPE.SUCESS, ErrorType.CheckRetType(ErrorType.SUCESS_RET));
+        Assert.Equal(RET_TYPE.SUSPEND, ErrorType.CheckRetType(-2));
+        Assert.Equal(RET_TYPE.ERROR_GAME_EXCHANGE_AVARTAR_EXIST, ErrorType.CheckRetType(1006));
+        Assert.Equal(RET_TYPE.ERROR_GAME_BUY_COIN_NOT_ENOUGHT_STAR, ErrorType.CheckRetType(1019));
         Assert.Equal(RET_TYPE.ERROR_UNKNOW, ErrorType.CheckRetType(4242));
 
         Hashtable table = new Hashtable { { "a", 5 } };

@@ -21,8 +21,7 @@ namespace GameNet.GameNetSender
 		const string GATE_SERVER_URL = "http://api.game-server.example/";
 
 		/// <summary>
-		/// Shared across all callers; it is never reset, so after its first Set later waits return
-		/// at once.
+		/// Shared across all callers; reset before each wait.
 		/// </summary>
 		public  static ManualResetEvent allDone = new ManualResetEvent(false);
 
@@ -192,6 +191,7 @@ namespace GameNet.GameNetSender
 				theRequest.CookieContainer = HttpSender<T>.m_cookieContainer;
 				theRequest.ContentLength = bytesToSend.Length;
 
+				allDone.Reset();
 				theRequest.BeginGetRequestStream(new AsyncCallback(ReadCallback),theRequest );
 				// Blocks until ReadCallback signals.
 				allDone.WaitOne();
@@ -234,8 +234,7 @@ namespace GameNet.GameNetSender
 
 			byte[] postBytes = Encoding.UTF8.GetBytes(postData);
 
-			// The length is the char count, not the byte count, so multibyte input is truncated.
-			theStream.Write(postBytes, 0, postData.Length);
+			theStream.Write(postBytes, 0, postBytes.Length);
 			theStream.Close();
 
 			allDone.Set();
@@ -265,8 +264,7 @@ namespace GameNet.GameNetSender
 
 
 		/// <summary>
-		/// Treats each char as one byte, so only chars up to 255 survive; output is limited to the
-		/// input length, so with 100 input chars at most 100 decompressed bytes are read.
+		/// Treats each char as one byte, so only chars up to 255 survive; reads until the stream ends.
 		/// </summary>
 		public static string UnZipPhp(string value)
 		{
@@ -279,8 +277,14 @@ namespace GameNet.GameNetSender
 			MemoryStream msDecompressed = new MemoryStream(byteArray);
 			GZipStream gzipDecompressed = new GZipStream(msDecompressed, CompressionMode.Decompress);
 			byteArray = new byte[byteArray.Length];
-			// A single Read may return fewer bytes than are available.
-			int decompressedByteCount = gzipDecompressed.Read(byteArray, 0, byteArray.Length);
+			MemoryStream msText = new MemoryStream();
+			int read;
+			while ((read = gzipDecompressed.Read(byteArray, 0, byteArray.Length)) > 0)
+			{
+				msText.Write(byteArray, 0, read);
+			}
+			byteArray = msText.ToArray();
+			int decompressedByteCount = byteArray.Length;
 			StringBuilder decompressedText = new StringBuilder(decompressedByteCount);
 			for (int j = 0; j < decompressedByteCount; j++)
 			{
