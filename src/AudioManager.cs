@@ -38,13 +38,13 @@ public class AudioManager : MonoManager
     //方法，背景音1
     private void BGLevel1Event(params object[] obj)
     {
-        ChangeBGSound("BGLevel2");
+        ChangeBGSound("BGLevel1");
     }
 
     //方法，背景音2
     private void BGLevel2Event(params object[] obj)
     {
-        ChangeBGSound("BGLevel1");
+        ChangeBGSound("BGLevel2");
     }
 
     //方法，背景音3

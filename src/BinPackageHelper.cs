@@ -82,8 +82,8 @@ using System.Linq;
 
 		/// <summary>
 		/// The layout is head, then a two-byte type, then data. The amount of data taken is the
-		/// head's DataLength, which BinPackage sets to the whole packet length; Take stops at the
-		/// end of the buffer.
+		/// head's DataLength, which BinPackage sets to the whole packet length, less the head and
+		/// type; bytes past the packet are left out.
 		/// </summary>
 		public static BinPackage ParseReceiveData(byte[] databuff)
 		{
@@ -95,7 +95,7 @@ using System.Linq;
 
 			package.PackageType=BitConverter.ToUInt16(databuff,headLnegth);
 
-			package.Data=databuff.Skip(headLnegth+2).ToArray().Take(package.Head.PackLength()).ToArray();
+			package.Data=databuff.Skip(headLnegth+2).ToArray().Take(package.Head.PackLength()-headLnegth-2).ToArray();
 
             return package;
 		}

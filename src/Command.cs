@@ -44,10 +44,9 @@ public class SingleCommand : Command
         m_isUsing = true;
     }
     /// <summary>
-    /// Declared virtual, not override, so this hides Command.Finish; a call through a Command
-    /// reference skips the m_isUsing reset.
+    /// Overrides Command.Finish, so a call through a Command reference also frees the command.
     /// </summary>
-    public virtual void Finish()
+    public override void Finish()
     {
         m_isUsing = false;
         base.Finish();

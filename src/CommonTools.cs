@@ -25,7 +25,7 @@ public static class CommonTools
         }
         else
         {
-            return enumType.ToString();
+            return myEnum.ToString();
         }
     }
 

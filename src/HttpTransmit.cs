@@ -126,7 +126,8 @@ public class HttpResponeInvoker
 
     /// <summary>
     /// Runs callbacks on the main thread. ShowException sees each result before its handler does,
-    /// and entries with a null handler are dropped without notice.
+    /// and entries with a null handler are dropped without notice. A handler that throws is
+    /// logged and the rest still run.
     /// </summary>
     public void DO()
     {
@@ -145,8 +146,15 @@ public class HttpResponeInvoker
 
                         if (mResponeData.ResponeHandle != null)
                         {
-                            RequestExceptionCommand.GetInstance().ShowException(mResponeData.NetRET);
-                            mResponeData.ResponeHandle(mResponeData.ItemID, mResponeData.RequestHT, mResponeData.NetRET);
+                            try
+                            {
+                                RequestExceptionCommand.GetInstance().ShowException(mResponeData.NetRET);
+                                mResponeData.ResponeHandle(mResponeData.ItemID, mResponeData.RequestHT, mResponeData.NetRET);
+                            }
+                            catch (System.Exception er)
+                            {
+                                UnityEngine.Debug.Log(er);
+                            }
                         }
                     }
 

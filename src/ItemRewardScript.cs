@@ -17,7 +17,7 @@ public class ItemRewardScript : Fragment
         this.ItemNum.spriteName = "Num" + data.Num.ToString();
         this.ItemDay.spriteName = "Day" + data.DayNum;
         this.GetButton.enabled = ModelManager.Instance.LoginDays.ToString() == data.DayNum;
-        this.GetButton.gameObject.GetComponent<UISprite>().color = new Color(0.5f,0.5f,0.5f,1);
+        this.GetButton.gameObject.GetComponent<UISprite>().color = this.GetButton.enabled ? Color.white : new Color(0.5f,0.5f,0.5f,1);
     }
 
     public override void Hide(params object[] info)

@@ -87,8 +87,8 @@ public class LevelModel : BaseModel {
        LevelName = level.Name;
        TottleTime = int.Parse(level.TottleTime);
        BalloonNum = int.Parse(level.BalloonNum);
-       SpeedUp = float.Parse(level.SpeedUp);
-       SpeedDown = float.Parse(level.SpeedDown);
+       SpeedUp = float.Parse(level.SpeedUp, System.Globalization.CultureInfo.InvariantCulture);
+       SpeedDown = float.Parse(level.SpeedDown, System.Globalization.CultureInfo.InvariantCulture);
        MaxBalloonNum = level.MaxBalloonNum;
        Difficuty = level.Difficuty;
        // Always 10, not taken from the table.

@@ -2,6 +2,7 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using Xunit;
 
 public class ConvertorTests
@@ -25,6 +26,8 @@ public class ConvertorTests
         Assert.Equal(7, read.GetCommand());
         Assert.Equal(3, read.PackageType);
         Assert.Equal(package.Data, read.Data);
+        // Stuck packets: the next packet's bytes stay out of this one's data.
+        Assert.Equal(package.Data, BinPackageHelper.ParseReceiveData(buffer.Concat(buffer).ToArray()).Data);
         Assert.Equal(new BinaryHead(1, 2), BinPackageHelper.ParseDataBufferToStruct<BinaryHead>(buffer));
 
         StringWriter log = new StringWriter();

@@ -78,7 +78,7 @@ public class GameTests
                 Assert.InRange(int.Parse(Shown(screen, "TimeLable")), 35, 40);
                 Assert.Contains("Difficuty1Buttons:\n      PinkButton: [PinkButton]\n      BlueButton: [BlueButton]\n", screen.Replace("\r", ""));
                 Assert.Equal("2", Regex.Match(screen, "ChaorenNumObject:\\s+Label: \"(\\d+)\"").Groups[1].Value);
-                Assert.Contains("[music] BGLevel2", screen);
+                Assert.Contains("[music] BGLevel1", screen);
                 Assert.Equal(net, play.Server.Requests.Skip(asked).Any(r => r.StartsWith("GameStart")));
             }
         }
@@ -250,7 +250,7 @@ public class SoundTests
             game.Ask(Play.ToStartScreen);
             string sounds = game.Ask(Play.ToLevel1);
             Assert.Contains("[sound] ButtonClick", sounds);
-            Assert.Contains("[music] BGLevel2", sounds);
+            Assert.Contains("[music] BGLevel1", sounds);
             sounds = game.Ask("await == play:", "BalloonButton.ButtonRedEvent", "wait 0.1");
             Assert.Contains("[sound] ButtonWrongClick", sounds);
             Assert.Contains("[sound] GetABalloon", game.PopUntil("ScoreLable: \"1\""));

@@ -26,20 +26,25 @@ public class HttpSenderTests
         Assert.Equal(9, HttpSender<Hashtable>.RequstGateServerForData("Rank/?uid=1&skey=none")["ret"]);
 
         TextReader console = Console.In;
-        Console.SetIn(new StringReader("DaylyGift/?\nDaylyGift/?名=值\n"));
+        Console.SetIn(new StringReader("\n名=值\n"));
         try
         {
             Hashtable gifts = HttpSender<Hashtable>.GetPostServerRequstTestString("DaylyGift/?");
             Assert.Equal(7, ((object[])gifts["data"]).Length);
-            // A second call waits for its own body, a multibyte one sent whole.
-            gifts = HttpSender<Hashtable>.GetPostServerRequstTestString("DaylyGift/?名=值");
+            // A second call waits for its own body: the command, then the typed line, a multibyte one sent whole.
+            gifts = HttpSender<Hashtable>.GetPostServerRequstTestString("DaylyGift/?");
             Assert.Equal(7, ((object[])gifts["data"]).Length);
+            Assert.EndsWith("DaylyGift 名=值", m_world.Server.Requests[m_world.Server.Requests.Count - 1]);
+            // With no console input left the command alone is posted.
+            System.Threading.Thread post = new System.Threading.Thread(() => goods = HttpSender<Hashtable>.GetPostServerRequstTestString("Goods/?"));
+            post.Start();
+            Assert.True(post.Join(15000));
+            Assert.Equal(10, ((object[])goods["data"]).Length);
         }
         finally
         {
             Console.SetIn(console);
         }
-        Assert.EndsWith("DaylyGift 名=值", m_world.Server.Requests[m_world.Server.Requests.Count - 1]);
     }
 
     [Fact]

@@ -1,3 +1,4 @@
+using System.Globalization;
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -21,6 +22,21 @@ public class ServiceTests
         Assert.NotNull(GameObject.Find("SingleGameManager"));
         Assert.Null(GameObject.Find("AssetVersionCheckAndLoad"));
         Assert.Equal(1, m_world.InitEvents);
+
+        // The level table's speeds read the same where the decimal separator is a comma.
+        CultureInfo culture = CultureInfo.CurrentCulture;
+        CultureInfo comma = (CultureInfo)CultureInfo.InvariantCulture.Clone();
+        comma.NumberFormat.NumberDecimalSeparator = ",";
+        comma.NumberFormat.NumberGroupSeparator = ".";
+        CultureInfo.CurrentCulture = comma;
+        try
+        {
+            Assert.Equal(0.4f, new LevelModel("1|1").SpeedUp);
+        }
+        finally
+        {
+            CultureInfo.CurrentCulture = culture;
+        }
     }
 
     [Fact]
@@ -45,7 +61,11 @@ public class ServiceTests
         for (int i = 0; i < 4; i++) m_world.Server.Handle("AutoRegister/?IMSI=rank" + i);
         for (int i = 0; i < 4; i++) m_world.Server.Find("player" + (10002 + i)).RecordHighest = 10 * (i + 1);
         m_world.Server.Find(ModelManager.Instance.PlayerID).RecordHighest = 25;
-        CommandGetRank.GetInstance().Excute();
+        // A reply handler that throws stops neither the replies after it nor later ones.
+        HttpResponeInvoker.Instance.Add((id, table, type) => { throw new System.InvalidOperationException(); });
+        m_world.RunSeconds(0.1f);
+        Command rank = CommandGetRank.GetInstance();
+        rank.Excute();
         m_world.RunUntil(() => GameObject.Find("ItemRank") != null);
 
         Assert.Equal(Enumerable.Range(1, ModelManager.Instance.PlayerModel.Players.Count), ModelManager.Instance.PlayerModel.Players.Select(p => p.Rank));
@@ -55,6 +75,10 @@ public class ServiceTests
         Assert.Equal("NO3", own.ItemIcon.spriteName);
         Assert.Equal(new Color(1f, 0.5f, 0.5f, 1f), own.BG.color);
         GameObject.Find("RankFragment").GetComponent<RankFragmentScript>().ReturnMain();
+
+        // Finished through its base type, the command goes back to the pool.
+        rank.Finish();
+        Assert.Same(rank, CommandGetRank.GetInstance());
     }
 
     [Fact]

@@ -78,8 +78,7 @@ namespace GameNet.GameNetSender
 
 
 		/// <summary>
-		/// Posts the command as the body to the base URL and decodes the reply with the platform
-		/// default encoding, unlike the UTF-8 used above.
+		/// Posts the command as the body to the base URL and decodes the reply as UTF-8.
 		/// </summary>
 		public static T RequstServerForData(string command)
 		{
@@ -101,7 +100,7 @@ namespace GameNet.GameNetSender
 				HttpWebResponse response =(HttpWebResponse) myWebRequest.GetResponse();
 				
 				//得到回应的字符串
-				StreamReader sr = new StreamReader(response.GetResponseStream(), Encoding.Default);
+				StreamReader sr = new StreamReader(response.GetResponseStream(), Encoding.UTF8);
 
 				string responseStr = sr.ReadToEnd();
 				
@@ -149,7 +148,7 @@ namespace GameNet.GameNetSender
 				HttpWebResponse response =(HttpWebResponse) myWebRequest.GetResponse();
 				
 				//得到回应的字符串
-				StreamReader sr = new StreamReader(response.GetResponseStream(), Encoding.Default);
+				StreamReader sr = new StreamReader(response.GetResponseStream(), Encoding.UTF8);
 
 				string responseStr = sr.ReadToEnd();
 				
@@ -173,8 +172,8 @@ namespace GameNet.GameNetSender
 		}
 
 		/// <summary>
-		/// Request body comes from ReadCallback, not theCommand; bytesToSend only sets
-		/// ContentLength.
+		/// ReadCallback posts the command followed by the line typed on the console, and the body
+		/// sets its own length.
 		/// </summary>
 		public static T GetPostServerRequstTestString(string theCommand)
 		{
@@ -189,10 +188,9 @@ namespace GameNet.GameNetSender
 				theRequest.Method ="POST";
 				theRequest.ContentType = "application/octet-stream";
 				theRequest.CookieContainer = HttpSender<T>.m_cookieContainer;
-				theRequest.ContentLength = bytesToSend.Length;
 
 				allDone.Reset();
-				theRequest.BeginGetRequestStream(new AsyncCallback(ReadCallback),theRequest );
+				theRequest.BeginGetRequestStream(new AsyncCallback(ReadCallback),new object[] { theRequest, bytesToSend } );
 				// Blocks until ReadCallback signals.
 				allDone.WaitOne();
 				HttpWebResponse response =(HttpWebResponse) theRequest.GetResponse();
@@ -224,16 +222,19 @@ namespace GameNet.GameNetSender
 		/// </summary>
 		private static void ReadCallback(IAsyncResult asynchronousResult)
 		{
-			HttpWebRequest myWebRequest = (HttpWebRequest)asynchronousResult.AsyncState;
+			object[] state = (object[])asynchronousResult.AsyncState;
+			HttpWebRequest myWebRequest = (HttpWebRequest)state[0];
+			byte[] commandBytes = (byte[])state[1];
 
 			Stream theStream =  myWebRequest.EndGetRequestStream(asynchronousResult);
 			System.Console.WriteLine("Please enter the input data to be posted:");
 
-			//Post设置参数
-			String postData = System.Console.ReadLine();
+			//Post设置参数; no console gives no line
+			String postData = System.Console.ReadLine() ?? string.Empty;
 
 			byte[] postBytes = Encoding.UTF8.GetBytes(postData);
 
+			theStream.Write(commandBytes, 0, commandBytes.Length);
 			theStream.Write(postBytes, 0, postBytes.Length);
 			theStream.Close();
 
