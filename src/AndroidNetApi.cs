@@ -61,11 +61,11 @@ public class AndroidNetApi
 
     public bool GetNetAvalible()
     {
-        return (bool)(m_AndroidJavaObject.Call<bool>("GetNetAvalible"));
+        return m_AndroidJavaObject.Call<bool>("GetNetAvalible");
     }
 
     public string GetIMSINum()
     {
-        return (string)(m_AndroidJavaObject.Call<string>("GetIMSINum"));
+        return m_AndroidJavaObject.Call<string>("GetIMSINum");
     }
 }

@@ -170,7 +170,7 @@ public class SingleGameManagerScript : MonoManager
                  go.transform.parent = this.transform;
                  // Difficulty picks the colour range and, at 4 and 5, the item attached to the
                  // balloon.
-                 theBalloon.SetBalloonType((BalloonTypes)GetRangeBalloon(ModelManager.Instance.CurrLevelModel.Difficuty), (ItemTypes)GetItemType((int)ModelManager.Instance.CurrLevelModel.Difficuty));
+                 theBalloon.SetBalloonType((BalloonTypes)GetRangeBalloon(ModelManager.Instance.CurrLevelModel.Difficuty), (ItemTypes)GetItemType(ModelManager.Instance.CurrLevelModel.Difficuty));
                  // Random.Range(SpeedUp, SpeedDown) gives the same spread whichever bound is
                  // larger.
                  theBalloon.SetBalloonSpeed(Random.Range(ModelManager.Instance.CurrLevelModel.SpeedUp, ModelManager.Instance.CurrLevelModel.SpeedDown));
