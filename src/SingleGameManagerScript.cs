@@ -78,16 +78,9 @@ public class SingleGameManagerScript : MonoManager
                 {
                     // The level passes when the running score has reached PassBalloonNum; with an
                     // empty level list the world is done and the run ends.
-                    if (ModelManager.Instance.CurrLevelModel.PassBalloonNum <= ModelManager.Instance.PlayerModel.GamingScore)
+                    if (ModelManager.Instance.CurrLevelModel.PassBalloonNum <= ModelManager.Instance.PlayerModel.GamingScore && ModelManager.Instance.CurrentLevelList.Count >= 1)
                     {
-                        if(ModelManager.Instance.CurrentLevelList.Count >= 1)
-                        {
-                            CommandNextLevel.GetInstance().Excute();
-                        }
-                        else
-                        {
-                            CommandGameOver.GetInstance().Excute();
-                        }
+                        CommandNextLevel.GetInstance().Excute();
                     }
                     else
                     {
